@@ -273,7 +273,32 @@ public static class Scene
             Send(Script, "Update");
         }
 
+        LandPushedBodies();
         ShowScreen();
+    }
+
+    // The physics step: a body pushed since the last step lands on the table, moved sideways by its
+    // velocity / 100, comes to rest, and its scripts hear OnCollisionEnter.
+    static void LandPushedBodies()
+    {
+        foreach (GameObject Thing in GameObject.All.ToArray())
+        {
+            Rigidbody Body = Thing.GetComponent<Rigidbody>();
+
+            if (Thing.activeInHierarchy && Body != null && Body.Pushed)
+            {
+                Vector3 Place = Thing.transform.position;
+                Thing.transform.position = new Vector3(Place.x + Body.velocity.x / 100, 0, Place.z + Body.velocity.z / 100);
+                Body.velocity = new Vector3();
+                Body.angularVelocity = new Vector3();
+                Body.Pushed = false;
+
+                foreach (MonoBehaviour Script in Thing.Components.OfType<MonoBehaviour>())
+                {
+                    Send(Script, "OnCollisionEnter");
+                }
+            }
+        }
     }
 
     static IEnumerable<MonoBehaviour> Scripts()
