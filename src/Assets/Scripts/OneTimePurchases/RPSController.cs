@@ -89,10 +89,10 @@ public class RPSController : MonoBehaviour {
     {
         SoundPlayer.PlayOneShot(ChopSound);
 
-        foreach (Image ChopScreen in ActiveChopScreen.ChopSymbols)
+        foreach (Image ChopSymbol in ActiveChopScreen.ChopSymbols)
         {
-            ChopScreen.gameObject.transform.Rotate(0, 180, 0);
-            ChopScreen.sprite = ObtainRandomSymbol();
+            ChopSymbol.gameObject.transform.Rotate(0, 180, 0);
+            ChopSymbol.sprite = ObtainRandomSymbol();
         }
     }
 
@@ -100,9 +100,9 @@ public class RPSController : MonoBehaviour {
     {
         int ValidSymbols = 0;
 
-        foreach (bool ChopSymbol in ChopToggles)
+        foreach (bool ChopToggle in ChopToggles)
         {
-            if(ChopSymbol == true)
+            if(ChopToggle == true)
             {
                 ValidSymbols++;
             }
@@ -114,11 +114,11 @@ public class RPSController : MonoBehaviour {
         int Counter = Random.Range(1, ValidSymbols + 1);
         int SpriteCounter = -1;
 
-        foreach (bool ChopSymbol in ChopToggles)
+        foreach (bool ChopToggle in ChopToggles)
         {    
             SpriteCounter++;
 
-            if (ChopSymbol == true)
+            if (ChopToggle == true)
             {
                 Counter--;
 
@@ -202,13 +202,13 @@ public class RPSController : MonoBehaviour {
 
     void ClearChops()
     {
-        foreach (Image ChopScreen in ActiveChopScreen.ChopSymbols)
+        foreach (Image ChopSymbol in ActiveChopScreen.ChopSymbols)
         {
-            ChopScreen.sprite = NullChopSymbol;
+            ChopSymbol.sprite = NullChopSymbol;
 
             if (Random.value > 0.5)
             {
-                ChopScreen.transform.Rotate(0, 180, 0);
+                ChopSymbol.transform.Rotate(0, 180, 0);
             }
         }
     }
